@@ -1,0 +1,11 @@
+using AnimationOrTween;
+
+public enum EasingType {
+Step,
+Linear,
+Sine,
+Quadratic,
+Cubic,
+Quartic,
+Quintic
+}
