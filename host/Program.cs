@@ -44,7 +44,7 @@ public static class Program
             case "key":
                 GameObject.Find("Key " + words[1]).SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
                 return;
-            case "type":
+            case "type": // the game reads it in this frame and shows it in the next
                 Engine.Frame(line.Substring(5, 1));
                 return;
             case "send":
