@@ -62,7 +62,6 @@ namespace UnityEngine
         {
             T component = new T();
             Attach(component);
-            Engine.Send(component as MonoBehaviour, "Awake", null);
             return component;
         }
 
@@ -114,17 +113,17 @@ namespace UnityEngine
             {
                 if (component is Transform)
                     continue;
-                Component clone = component.Clone();
-                copy.Attach(clone);
-                Engine.Send(clone as MonoBehaviour, "Awake", null);
+                copy.Attach(component.Clone());
             }
             return copy;
         }
 
+        // Awake when a component is added.
         private void Attach(Component component)
         {
             component.gameObject = this;
             components.Add(component);
+            Engine.Send(component as MonoBehaviour, "Awake", null);
         }
     }
 
