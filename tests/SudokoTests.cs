@@ -79,6 +79,16 @@ public class SudokoTests : EngineTest
         puzzle.Solve();
         Assert.Equal(Sudoko.Presets.Basic16x16, puzzle.ToString());
 
+        // A digit that can go in one cell of a band's second box only: a hidden single of that box.
+        Sudoko box = new Sudoko("123456789");
+        for (int x = 0; x < 3; x++)
+        {
+            for (int y = 3; y < 6; y++)
+                box.Grid[x, y].contender[0] = x == 1 && y == 4;
+        }
+        Assert.Equal(1, box.InsertHiddenSoloContender());
+        Assert.Equal(0, box.Grid[1, 4].value);
+
         Sudoko stuck = Holes(1, 2);
         stuck.Solve();
         Assert.Equal(128, stuck.UnSolved);

@@ -251,8 +251,8 @@ public class Sudoko
          insert += HiddenSoloCheckColoms();
          int sub = (int)Mathf.Sqrt(keyCount);
          for (int i = 0; i < sub; i++) {
-             initilizeContenderCounts(conterderCounts);
              for (int x = 0; x < sub; x++) {
+                 initilizeContenderCounts(conterderCounts);
                  for (int y = 0; y < sub; y++) {
                      for (int X = 0; X < sub; X++) {
                          for (int Y = 0; Y < keyCount; Y++) {
