@@ -18,7 +18,7 @@ public class CellUI : MonoBehaviour
 
 	void Start()
 	{
-		gc = GameObject.Find("GameControl").GetComponent<AndroidGameControl>() as AndroidGameControl;
+		gc = GameObject.Find("GameControl").GetComponent<AndroidGameControl>();
 		if (gc == null)
 		{
 			Debug.Log("Could not find GameControl", this);
