@@ -546,8 +546,8 @@ public class Sudoko
      public Sudoko RemoveCells(int count) {
          Sudoko solution = new Sudoko(true, ToString());
          while (solution.UnSolved < count) {
-             int x = (int)UnityEngine.Random.Range(0, keyCount);
-             int y = (int)UnityEngine.Random.Range(0, KeyCount);
+             int x = UnityEngine.Random.Range(0, keyCount);
+             int y = UnityEngine.Random.Range(0, KeyCount);
              solution.ClearCell(x, y);
              if (RemoveSymetrical)
                  solution.ClearCell(KeyCount - x - 1, keyCount - y - 1);
