@@ -68,8 +68,7 @@ public class MobFSM : StateMachineBehaviourEx
 	#region Chase
 	void Chase_Update()
 	{
-		Vector3 dir = new Vector3();
-		dir = (Target.transform.position - transform.position);
+		Vector3 dir = Target.transform.position - transform.position;
 		cc.Move(dir.normalized * Speed * Time.deltaTime);
 		if ((transform.position - Target.transform.position).magnitude > ResetDistance)
 		{
